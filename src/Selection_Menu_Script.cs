@@ -28,7 +28,8 @@ public class Selection_Menu_Script : MonoBehaviour
         _SoundManager.instance.PlayButtonClickSound();
 
         AdsManager.instance.ShowAd();
-        nextLevel = level;
+        _DataManager.instance.CurrentActiveLevel = level;
+        nextLevel = 1;
         _LoadingPanel.SetActive(true);
     }
 

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SaveMeScript : MonoBehaviour
+{
+    public GameObject saveMePanel;
+}

@@ -123,5 +123,7 @@ static class Scenes
             checkPoint.checkPointID = i;
             checkPoint.transform.position = new Vector3(100 * i, 0, 0);
         }
+        Add<FinishPoint>("Finish").transform.position = new Vector3(300, 0, 0);
+        Add<DeathPoint>("Water").transform.position = new Vector3(150, -5, 0);
     }
 }

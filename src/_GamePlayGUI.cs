@@ -84,15 +84,14 @@ public class _GamePlayGUI : MonoBehaviour
         {
             GoogleGameCenter.unlockAchievement("<ACHIEVEMENT_ID_LEVEL_5>");
         }
-        else if (_DataManager.instance.CurrentActiveLevel == 10)
+        else if (_DataManager.instance.CurrentActiveLevel == 9)
         {
             GoogleGameCenter.unlockAchievement("<ACHIEVEMENT_ID_LEVEL_10_A>");
             GoogleGameCenter.unlockAchievement("<ACHIEVEMENT_ID_LEVEL_10_B>");
             GoogleGameCenter.unlockAchievement("<ACHIEVEMENT_ID_LEVEL_10_C>");
         }
 
-        // Index wraps after the tenth level: 9 becomes 0, so the check for 10 above cannot match a
-        // wrapped value.
+        // Index wraps after the tenth level: 9 becomes 0.
         _DataManager.instance.CurrentActiveLevel = (_DataManager.instance.CurrentActiveLevel + 1) % 10;
         print("Level Complete, Updating Level:  " + _DataManager.instance.CurrentActiveLevel);
 
@@ -113,8 +112,7 @@ public class _GamePlayGUI : MonoBehaviour
         AdsManager.instance.ShowAd();
 
         HUD_Panel.SetActive(false);
-        // Resets the complete panel's scale, while the fail panel is the one tweened.
-        LevelCompletePanel.transform.localScale = new Vector3(0, 0, 0);
+        LevelFailPanel.transform.localScale = new Vector3(0, 0, 0);
         LevelFailPanel.SetActive(true);
         LevelFailPanel.transform.DOScale(Vector3.one, 0.5f);
 
@@ -154,8 +152,8 @@ public class _GamePlayGUI : MonoBehaviour
 	public void OnReplayButtonClick()
 	{
         // Steps back one level because UpdateLevel already advanced it on completion; from 0 this
-        // gives -1.
-        _DataManager.instance.CurrentActiveLevel--;
+        // gives 9.
+        _DataManager.instance.CurrentActiveLevel = (_DataManager.instance.CurrentActiveLevel + 9) % 10;
 		_SoundManager.instance.PlayButtonClickSound();
         AdsManager.instance.ShowInterstitial();
         SceneManager.LoadScene(1);

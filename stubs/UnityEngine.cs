@@ -203,8 +203,11 @@ public struct Quaternion
     public static Quaternion identity = new Quaternion { w = 1 };
 }
 
-public class HeaderAttribute(string header) : Attribute
+public class HeaderAttribute : Attribute
 {
+    public HeaderAttribute(string header)
+    {
+    }
 }
 
 public class AsyncOperation

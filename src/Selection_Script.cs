@@ -96,12 +96,25 @@ public class Selection_Script : MonoBehaviour
     #region GoogleAction
     public virtual void OnBuyButtonClick()
     {
+        if (_DataManager.instance.TotalCoins >= characterPrice[currentSelected])
+        {
+            _DataManager.instance.TotalCoins -= characterPrice[currentSelected];
+            PlayerPrefs.SetInt(SavePrefsName + currentSelected, 1);
+        }
         totalCashText.text = _DataManager.instance.TotalCoins.ToString();
         LoadPlayer();
     }
 
     public virtual void OnSelectButtonClick()
     {
+        if (currentCharacter == CharacterType.Bike)
+        {
+            _DataManager.instance.CurrentSelectedBike = currentSelected;
+        }
+        else if (currentCharacter == CharacterType.Biker)
+        {
+            _DataManager.instance.CurrentSelectedBiker = currentSelected;
+        }
         LoadPlayer();
     }
 
@@ -187,13 +200,13 @@ public class Selection_Script : MonoBehaviour
         }
         else
         {
-            // Here the count defaults to 2, not twice the index shown by LoadPlayer.
-            if (PlayerPrefs.GetInt("OwnedBuyVideo" + SavePrefsName + currentSelected, (2)) > 1)
+            // The count defaults to twice the index, as LoadPlayer shows it.
+            if (PlayerPrefs.GetInt("OwnedBuyVideo" + SavePrefsName + currentSelected, (currentSelected * 2)) > 1)
             {
                 print("Watch More Video");
                 // Each video lowers the remaining count by one; reaching 1 means the next video
                 // unlocks.
-                PlayerPrefs.SetInt("OwnedBuyVideo" + SavePrefsName + currentSelected, (PlayerPrefs.GetInt("OwnedBuyVideo" + SavePrefsName + currentSelected, (2)) - 1));
+                PlayerPrefs.SetInt("OwnedBuyVideo" + SavePrefsName + currentSelected, (PlayerPrefs.GetInt("OwnedBuyVideo" + SavePrefsName + currentSelected, (currentSelected * 2)) - 1));
             }
             else
             {
@@ -202,7 +215,7 @@ public class Selection_Script : MonoBehaviour
                 LoadPlayer();
             }
 
-            VideoText.text = "Watch To Unlock: " + PlayerPrefs.GetInt("OwnedBuyVideo" + SavePrefsName + currentSelected, (2));
+            VideoText.text = "Watch To Unlock: " + PlayerPrefs.GetInt("OwnedBuyVideo" + SavePrefsName + currentSelected, (currentSelected * 2));
         }
     }
 }

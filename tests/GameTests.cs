@@ -231,4 +231,87 @@ public class GameTests
         Assert.Contains("Error: Level Fail Event Can't Be Null", output);
         Assert.Contains("Error: Level Complete Event Can't Be Null", output);
     }
+
+    [Fact]
+    public void BrowseWrapsBothWays()
+    {
+        string output = Play("click Bikes Previous");
+        Selection_Script bikes = Object.FindObjectOfType<Selection_Script>();
+        Assert.NotNull(GameObject.Find("3"));
+        Assert.NotNull(GameObject.Find("Particles3"));
+        Assert.Null(GameObject.Find("Particles0"));
+        Assert.NotNull(GameObject.Find("Buy"));
+        Assert.Equal("2000", bikes.priceText.text);
+        Assert.Equal("Watch To Unlock: 6", bikes.VideoText.text);
+        Assert.EndsWith("Sound: click\n", output);
+        Program.Command("click Bikes Next");
+        Assert.NotNull(GameObject.Find("0"));
+        Assert.Null(GameObject.Find("3"));
+        Assert.NotNull(GameObject.Find("Selected"));
+    }
+
+    [Fact]
+    public void BuyWithCoinsAndTooFewCoins()
+    {
+        PlayLevel(0, "enter Finish", "click GUI OnHomeButtonClick", "click Bikes Next", "click Bikes OnBuyButtonClick");
+        Assert.Equal("300", Text("Cash"));
+        Assert.NotNull(GameObject.Find("Select"));
+        Assert.Null(GameObject.Find("Buy"));
+        Program.Command("click Bikes Next");
+        Program.Command("click Bikes OnBuyButtonClick");
+        Assert.Equal(300, _DataManager.instance.TotalCoins);
+        Assert.NotNull(GameObject.Find("Buy"));
+    }
+
+    [Fact]
+    public void SelectedBikeIsSavedPreviewedAndSpawned()
+    {
+        Play("click Bikes Next", "click Bikes BuyUsingRewardedVideo", "click Bikes BuyUsingRewardedVideo", "click Bikes OnSelectButtonClick");
+        Assert.Equal(1, _DataManager.instance.CurrentSelectedBike);
+        Assert.NotNull(GameObject.Find("Selected"));
+        Program.Command("open Garage");
+        Assert.Equal(At("GaragePos").position, At("Bike1(Clone)").position);
+        Program.Command("click Menu OnLoadLevelButtonClick 0");
+        Program.Command("wait 5");
+        Assert.Equal(At("Spawn").position, At("Bike1").position);
+        Assert.Null(GameObject.Find("Bike0"));
+    }
+
+    [Fact]
+    public void GarageShowsAndRemovesTheCopy()
+    {
+        Play("open Garage");
+        Assert.NotNull(GameObject.Find("Bike0(Clone)"));
+        Assert.NotNull(GameObject.Find("GarageCamera"));
+        Assert.Null(GameObject.Find("Next"));
+        Program.Command("close Garage");
+        foreach (string name in new[] { "Bike0(Clone)", "GarageCamera", "Colors1", "Colors2" })
+        {
+            Assert.Null(GameObject.Find(name));
+        }
+    }
+
+    [Fact]
+    public void VideosUnlockABikeOnce()
+    {
+        Play("click Bikes Previous", "click Bikes BuyUsingRewardedVideo");
+        Assert.Equal("Watch To Unlock: 5", Object.FindObjectOfType<Selection_Script>().VideoText.text);
+        for (int i = 0; i < 5; i++)
+        {
+            Program.Command("click Bikes BuyUsingRewardedVideo");
+        }
+        Assert.NotNull(GameObject.Find("Select"));
+        Program.Command("click Bikes BuyUsingRewardedVideo");
+        Assert.EndsWith("Owned\nAlready Owned Buy Player\n", output.ToString());
+    }
+
+    [Fact]
+    public void SelectOnABikerPickerSavesTheBiker()
+    {
+        Play("click Bikes Next");
+        Object.FindObjectOfType<Selection_Script>().currentCharacter = CharacterType.Biker;
+        Program.Command("click Bikes OnSelectButtonClick");
+        Assert.Equal(1, _DataManager.instance.CurrentSelectedBiker);
+        Assert.Equal(0, _DataManager.instance.CurrentSelectedBike);
+    }
 }

@@ -222,8 +222,6 @@ public static class Time
 
 public static class Debug
 {
-    public static void Log(object message) => Console.WriteLine(message);
-
     public static void LogError(object message) => Console.WriteLine("Error: " + message);
 }
 
@@ -243,7 +241,7 @@ public static class PlayerPrefs
 /// </summary>
 public static class Engine
 {
-    public const float frame = 1 / 64f;
+    const float frame = 1 / 64f;
     static Dictionary<int, Action> builders = new Dictionary<int, Action>();
     internal static List<GameObject> scene = new List<GameObject>();
     internal static List<Job> jobs = new List<Job>();

@@ -43,7 +43,7 @@ public class Selection_Menu_Script : MonoBehaviour
             return;
         }
 
-        if (progress < 100)
+        if (progress < 1)
         {
             // Fills in about six seconds of scaled time; loading starts once it passes 0.75, after
             // about 4.5 s.
@@ -51,7 +51,7 @@ public class Selection_Menu_Script : MonoBehaviour
         }
         else
         {
-            progress = 100;
+            progress = 1;
         }
         loadingImage.fillAmount = progress;
         loadingText.text = (progress * 100).ToString("F1");

@@ -67,7 +67,7 @@ public class Selection_Menu_Script : MonoBehaviour
     IEnumerator LoadScene(int level)
     {
         // The returned operation is not awaited; the scene switches when loading completes.
-        AsyncOperation Async = SceneManager.LoadSceneAsync(level);
+        SceneManager.LoadSceneAsync(level);
         yield return null;
     }
 
